@@ -171,7 +171,7 @@ public class Monster : MonoBehaviour, IDamagable, IBoundaryTouchable
     protected void resetSpec()
     {
         int currStage = PrefManager.instance.getIntValue("currStage");
-        GameMode currMode = (PrefManager.instance.getIntValue("mode").Equals(0)) ? GameMode.STAGE : GameMode.INFINITE_MODE;
+        GameMode currMode = (PrefManager.instance.getIntValue("mode").Equals(0)) ? GameMode.STAGE : GameMode.INFINITE;
 
         if (currMode.Equals(GameMode.STAGE))
         {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using SoundEnum;
 
 public class PinkySkill : Skill
 {

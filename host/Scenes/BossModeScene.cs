@@ -1,0 +1,7 @@
+// The BossMode scene, built in code from the game's classes.
+using UnityEngine;
+
+public static partial class Scenes {
+    static void BuildBossMode() {
+    }
+}

@@ -1,0 +1,7 @@
+// The VerticalScroll scene, built in code from the game's classes.
+using UnityEngine;
+
+public static partial class Scenes {
+    static void BuildVerticalScroll() {
+    }
+}

@@ -1,0 +1,6 @@
+public enum LifeCycleEvent {
+	ENABLE,
+	DISABLE,
+	SOFT_CLOSE,
+	BROUGHT_UP
+}

@@ -1,0 +1,5 @@
+/// <summary>
+/// The Sunwukong sword's trajectory; it swaps between the daily and skill look like Hattori's.
+/// </summary>
+public class SunwukongTrajectory : HattoriTrajectory {
+}

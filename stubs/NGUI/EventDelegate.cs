@@ -1,0 +1,118 @@
+// Stands in for NGUI's EventDelegate: a call to a delegate, or to a method named on a target
+// MonoBehaviour (found by reflection, private and base-class methods included) with its parameters.
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Runtime.ExceptionServices;
+using UnityEngine;
+
+[Serializable]
+public class EventDelegate {
+	public delegate void Callback();
+
+	[Serializable]
+	public class Parameter {
+		public object value;
+		public Type expectedType = typeof(void);
+	}
+
+	[SerializeField] MonoBehaviour mTarget;
+	[SerializeField] string mMethodName;
+	Callback mCallback;
+	[SerializeField] Parameter[] mParameters;
+
+	public bool oneShot;
+
+	public EventDelegate() { }
+
+	public EventDelegate(Callback call) {
+		mCallback = call;
+		mTarget = call == null ? null : call.Target as MonoBehaviour;
+	}
+
+	public EventDelegate(MonoBehaviour target, string methodName) {
+		mTarget = target;
+		mMethodName = methodName;
+		MethodInfo method = FindMethod(target, methodName);
+		ParameterInfo[] infos = method == null ? new ParameterInfo[0] : method.GetParameters();
+		mParameters = new Parameter[infos.Length];
+		for (int i = 0; i < infos.Length; i++) {
+			mParameters[i] = new Parameter();
+			mParameters[i].expectedType = infos[i].ParameterType;
+		}
+	}
+
+	public MonoBehaviour target { get { return mTarget; } }
+	public string methodName { get { return mCallback != null ? mCallback.Method.Name : mMethodName; } }
+	public Parameter[] parameters { get { return mParameters; } }
+
+	static MethodInfo FindMethod(MonoBehaviour target, string name) {
+		const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+		if (target == null || string.IsNullOrEmpty(name)) return null;
+		for (Type type = target.GetType(); type != null; type = type.BaseType) {
+			foreach (MethodInfo m in type.GetMethods(flags)) {
+				if (m.Name == name) return m;
+			}
+		}
+		return null;
+	}
+
+	/// <summary>Calls the delegate or method; false when there is nothing to call or its target was destroyed.</summary>
+	public bool Execute() {
+		if (mCallback != null) {
+			if (mCallback.Target is UnityEngine.Object && (UnityEngine.Object)mCallback.Target == null) return false;
+			mCallback();
+			return true;
+		}
+		MethodInfo method = FindMethod(mTarget, mMethodName);
+		if (method == null) return false;
+		object[] args = null;
+		if (mParameters != null && mParameters.Length > 0) {
+			args = new object[mParameters.Length];
+			for (int i = 0; i < args.Length; i++) args[i] = mParameters[i].value;
+		}
+		try {
+			method.Invoke(mTarget, args);
+		} catch (TargetInvocationException ex) {
+			ExceptionDispatchInfo.Capture(ex.InnerException).Throw();
+		}
+		return true;
+	}
+
+	/// <summary>Runs every delegate of the list; an error in one is logged and the rest still run. One-shot delegates are removed.</summary>
+	public static void Execute(List<EventDelegate> list) {
+		if (list == null) return;
+		for (int i = 0; i < list.Count; ) {
+			EventDelegate del = list[i];
+			if (del != null) {
+				try {
+					del.Execute();
+				} catch (Exception ex) {
+					Debug.LogException(ex);
+				}
+				if (i >= list.Count) break;
+				if (list[i] != del) continue;
+				if (del.oneShot) {
+					list.RemoveAt(i);
+					continue;
+				}
+			}
+			i++;
+		}
+	}
+
+	public static void Set(List<EventDelegate> list, EventDelegate del) {
+		list.Clear();
+		list.Add(del);
+	}
+
+	public static EventDelegate Add(List<EventDelegate> list, Callback call) {
+		EventDelegate del = new EventDelegate(call);
+		list.Add(del);
+		return del;
+	}
+
+	public static void Add(List<EventDelegate> list, EventDelegate del) {
+		list.Add(del);
+	}
+}
