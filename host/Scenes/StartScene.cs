@@ -10,7 +10,9 @@ public static partial class Scenes {
         "didTutorial", "didInventoryTutorial", "didRate", "doubleCoin", "noAds", "isHiddenGet", "isFromInGameScene",
         "isThirdStageGacha", "bgmOn", "effectOn"
     };
-    static readonly string[] PrefsStartingAtOne = { "currStage", "currentStage", "challengeStage", "bgmOn", "effectOn", "sword0" };
+    static readonly string[] PrefsStartingAtOne = {
+        "currStage", "currentStage", "challengeStage", "attackLevel", "healthLevel", "dragRangeLevel", "bgmOn", "effectOn", "sword0"
+    };
 
     static readonly string[] Effects = {
         "Slot", "baldo", "changeSword", "charge", "crack", "dropGacha", "gameOver", "genCoin", "lightning", "openGacha",
@@ -21,6 +23,13 @@ public static partial class Scenes {
     };
 
     static void BuildStart() {
+        EnsureManagers();
+        Kit.Add<GoTo>("GoTo").targetScene = GlobalConstants.SCENE_LOBBY;
+    }
+
+    /// <summary>The managers that the start scene makes once; a scene entered directly makes them itself.</summary>
+    static void EnsureManagers() {
+        if (PrefManager.instance != null) return;
         GameObject managers = Kit.Obj("@Managers");
         managers.AddComponent<DoNotDestroy>();
 
@@ -50,7 +59,5 @@ public static partial class Scenes {
         Kit.Add<IapManager>("IapManager", managers);
         Kit.Add<SocialPlatformManager>("SocialPlatformManager", managers);
         Kit.Add<ApplicationConfig>("ApplicationConfig", managers).targetFrame = 60;
-
-        Kit.Add<GoTo>("GoTo").targetScene = GlobalConstants.SCENE_LOBBY;
     }
 }

@@ -13,7 +13,6 @@ public class EventDelegate {
 	[Serializable]
 	public class Parameter {
 		public object value;
-		public Type expectedType = typeof(void);
 	}
 
 	[SerializeField] MonoBehaviour mTarget;
@@ -21,13 +20,10 @@ public class EventDelegate {
 	Callback mCallback;
 	[SerializeField] Parameter[] mParameters;
 
-	public bool oneShot;
-
 	public EventDelegate() { }
 
 	public EventDelegate(Callback call) {
 		mCallback = call;
-		mTarget = call == null ? null : call.Target as MonoBehaviour;
 	}
 
 	public EventDelegate(MonoBehaviour target, string methodName) {
@@ -36,14 +32,9 @@ public class EventDelegate {
 		MethodInfo method = FindMethod(target, methodName);
 		ParameterInfo[] infos = method == null ? new ParameterInfo[0] : method.GetParameters();
 		mParameters = new Parameter[infos.Length];
-		for (int i = 0; i < infos.Length; i++) {
-			mParameters[i] = new Parameter();
-			mParameters[i].expectedType = infos[i].ParameterType;
-		}
+		for (int i = 0; i < infos.Length; i++) mParameters[i] = new Parameter();
 	}
 
-	public MonoBehaviour target { get { return mTarget; } }
-	public string methodName { get { return mCallback != null ? mCallback.Method.Name : mMethodName; } }
 	public Parameter[] parameters { get { return mParameters; } }
 
 	static MethodInfo FindMethod(MonoBehaviour target, string name) {
@@ -79,40 +70,21 @@ public class EventDelegate {
 		return true;
 	}
 
-	/// <summary>Runs every delegate of the list; an error in one is logged and the rest still run. One-shot delegates are removed.</summary>
+	/// <summary>Runs every delegate of the list; an error in one is logged and the rest still run.</summary>
 	public static void Execute(List<EventDelegate> list) {
 		if (list == null) return;
-		for (int i = 0; i < list.Count; ) {
-			EventDelegate del = list[i];
-			if (del != null) {
-				try {
-					del.Execute();
-				} catch (Exception ex) {
-					Debug.LogException(ex);
-				}
-				if (i >= list.Count) break;
-				if (list[i] != del) continue;
-				if (del.oneShot) {
-					list.RemoveAt(i);
-					continue;
-				}
+		foreach (EventDelegate del in list.ToArray()) {
+			if (del == null) continue;
+			try {
+				del.Execute();
+			} catch (Exception ex) {
+				Debug.LogException(ex);
 			}
-			i++;
 		}
 	}
 
 	public static void Set(List<EventDelegate> list, EventDelegate del) {
 		list.Clear();
-		list.Add(del);
-	}
-
-	public static EventDelegate Add(List<EventDelegate> list, Callback call) {
-		EventDelegate del = new EventDelegate(call);
-		list.Add(del);
-		return del;
-	}
-
-	public static void Add(List<EventDelegate> list, EventDelegate del) {
 		list.Add(del);
 	}
 }

@@ -34,8 +34,6 @@ public abstract class UITweener : MonoBehaviour {
 		}
 	}
 
-	public float tweenFactor { get { return mFactor; } }
-
 	void Start() { Update(); }
 
 	protected void Update() {
@@ -69,7 +67,7 @@ public abstract class UITweener : MonoBehaviour {
 			if (current != this) {
 				UITweener before = current;
 				current = this;
-				EventDelegate.Execute(new List<EventDelegate>(onFinished));
+				EventDelegate.Execute(onFinished);
 				current = before;
 			}
 		} else {

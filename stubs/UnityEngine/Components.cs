@@ -42,6 +42,7 @@ namespace UnityEngine {
     }
     public class SpriteRenderer : Renderer {
         public Sprite sprite;
+        public Vector2 size = Vector2.one;
         public Color color = Color.white;
         public Bounds bounds {
             get {

@@ -47,6 +47,10 @@ namespace UnityEngine {
         public static void Quit() { Console.WriteLine("[app] quit"); }
     }
 
+    public static class SystemInfo {
+        public static string deviceUniqueIdentifier = "device";
+    }
+
     public static class Screen {
         public static int width = 720;
         public static int height = 1280;

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class CoinManager : MonoBehaviour {
+	public static CoinManager instance;
+
+	public void addRandomCoin () {
+	}
+}

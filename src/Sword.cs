@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class Sword : MonoBehaviour {
+	public long damage;
+
+	public void returnOriginScale () {
+	}
+}

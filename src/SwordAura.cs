@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class SwordAura : MonoBehaviour, IBoundaryTouchable {
+	public void onTouchBoundary () {
+	}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class TouchPad : MonoBehaviour {
+	public void setUiOn () {
+	}
+
+	public void setUiOff () {
+	}
+}
