@@ -13,8 +13,11 @@ public static partial class Scenes {
         AddToast(root);
         Kit.Add<GAScreenEvent>("GAScreen", root).eventName = "Lobby";
         Kit.Add<RewardLightning>("RewardLightning", root);
-        Kit.Label("Coin", root).gameObject.AddComponent<PrefToLabel>().prefName = "coin";
-        root.transform.Find("Coin").GetComponent<PrefToLabel>().type = PrefToLabel.DataType.Long;
+        PrefToLabel coin = Kit.Label("Coin", root).gameObject.AddComponent<PrefToLabel>();
+        coin.prefName = "coin";
+        coin.type = PrefToLabel.DataType.Long;
+        // Made before the mode roots so that its Start switches them off before theirs runs.
+        ModeSwitcher switcher = OnButton<ModeSwitcher>("ModeButton", root, "switchMode");
 
         // Fades and the loading shown while the next scene loads.
         SceneAnimationManager anim = Kit.Add<SceneAnimationManager>("SceneAnimationManager", root);
@@ -57,12 +60,12 @@ public static partial class Scenes {
         modeEvent.sendOnEnable = true; modeEvent.sendOnStart = false;
         Btn("BossPlay", infinite, lobby, "goBossModeScene");
         LeaderBoard("BossRank", infinite, "boss raid");
+        infinite.SetActive(false);
 
         ModeHandler modeHandler = Kit.Add<ModeHandler>("ModeHandler", root);
         modeHandler.stageRoot = stage;
         modeHandler.infiniteRoot = infinite;
         modeHandler.sceneAnim = anim;
-        ModeSwitcher switcher = OnButton<ModeSwitcher>("ModeButton", root, "switchMode");
         switcher.onChangeMode = Listen(modeHandler.onModeChange, lobby.onChangeMode);
 
         Btn("Inventory", root, lobby, "goCharacterChange");
@@ -137,10 +140,10 @@ public static partial class Scenes {
         OnButton<Seltenex.Facebook>("Facebook", bottom, "onGoFacebookClick");
         OnButton<MoreGames>("MoreGames", bottom, "onMoreGamesClick");
         Btn("YouTube", bottom, lobby, "goYoutube");
-        GameObject googlePlay = Kit.Add<ActiveOn>("GooglePlay", bottom).gameObject;
-        googlePlay.GetComponent<ActiveOn>().target = RuntimePlatform.Android;
-        Btn("Rank", googlePlay, lobby, "showRank");
-        Btn("Achievement", googlePlay, lobby, "showAchievement");
+        ActiveOn googlePlay = Kit.Add<ActiveOn>("GooglePlay", bottom);
+        googlePlay.target = RuntimePlatform.Android;
+        Btn("Rank", googlePlay.gameObject, lobby, "showRank");
+        Btn("Achievement", googlePlay.gameObject, lobby, "showAchievement");
 
         // Options: the group slides in and out; sound switches run the mute call and store the value.
         OptionShower option = OnButton<OptionShower>("OptionButton", root, "toggle");
@@ -190,67 +193,67 @@ public static partial class Scenes {
         blossom.duration = 6f;
         blossom.numOfInitMake = 4;
         blossom.CherryBlossomPool = Enumerable.Range(0, 2).Select(i => Kit.Pool("PetalPool" + i, blossom.gameObject, 4, () => Petal(blossom, i))).ToArray();
-    }
 
-    /// <summary>A petal: tweened by the maker; at the end it switches off and the maker lets the next one fall.</summary>
-    static GameObject Petal(CherryBlossomMaker maker, int kind) {
-        GameObject petal = Kit.Add<SpriteRenderer>("Petal", null).gameObject;
-        petal.GetComponent<SpriteRenderer>().sprite = Kit.Sprite("petal" + kind);
-        SelfDeactivater off = petal.AddComponent<SelfDeactivater>();
-        off.deactivateOnEnable = false;
-        TweenPosition move = Tween<TweenPosition>(petal, t => t.worldSpace = true);
-        move.onFinished.Add(new EventDelegate(off, "deactivate"));
-        move.onFinished.Add(new EventDelegate(maker, "make"));
-        return petal;
-    }
+        // A petal: tweened by the maker; at the end it switches off and the maker lets the next one fall.
+        GameObject Petal(CherryBlossomMaker maker, int kind) {
+            GameObject petal = Kit.Add<SpriteRenderer>("Petal", null).gameObject;
+            petal.GetComponent<SpriteRenderer>().sprite = Kit.Sprite("petal" + kind);
+            SelfDeactivater off = petal.AddComponent<SelfDeactivater>();
+            off.deactivateOnEnable = false;
+            TweenPosition move = Tween<TweenPosition>(petal, t => t.worldSpace = true);
+            move.onFinished.Add(new EventDelegate(off, "deactivate"));
+            move.onFinished.Add(new EventDelegate(maker, "make"));
+            return petal;
+        }
 
-    static UITweener Fade(string name, GameObject parent, float from, float to, MonoBehaviour target, string onEnd) {
-        TweenAlpha fade = Tween<TweenAlpha>(Kit.Add<UISprite>(name, parent).gameObject, t => { t.from = from; t.to = to; t.duration = 0.5f; });
-        fade.onFinished.Add(new EventDelegate(target, onEnd));
-        fade.gameObject.SetActive(false);
-        return fade;
-    }
+        UITweener Fade(string name, GameObject parent, float from, float to, MonoBehaviour target, string onEnd) {
+            TweenAlpha fade = Tween<TweenAlpha>(Kit.Add<UISprite>(name, parent).gameObject, t => { t.from = from; t.to = to; t.duration = 0.5f; });
+            fade.onFinished.Add(new EventDelegate(target, onEnd));
+            fade.gameObject.SetActive(false);
+            return fade;
+        }
 
-    /// <summary>A tween that waits to be played (disabled, as a tween that does not play on start).</summary>
-    static T Tween<T>(GameObject go, System.Action<T> set) where T : UITweener {
-        T tween = go.AddComponent<T>();
-        tween.duration = 0.3f;
-        set(tween);
-        tween.enabled = false;
-        return tween;
-    }
+        // A tween that waits to be played (disabled, as a tween that does not play on start).
+        T Tween<T>(GameObject go, System.Action<T> set) where T : UITweener {
+            T tween = go.AddComponent<T>();
+            tween.duration = 0.3f;
+            set(tween);
+            tween.enabled = false;
+            return tween;
+        }
 
-    static UIButton Btn(string name, GameObject parent, MonoBehaviour target, string method) {
-        UIButton button = Kit.Add<UIButton>(name, parent);
-        button.onClick.Add(new EventDelegate(target, method));
-        return button;
-    }
+        UIButton Btn(string name, GameObject parent, MonoBehaviour target, string method) {
+            UIButton button = Kit.Add<UIButton>(name, parent);
+            button.onClick.Add(new EventDelegate(target, method));
+            return button;
+        }
 
-    /// <summary>A button whose own component T runs method on a tap.</summary>
-    static T OnButton<T>(string name, GameObject parent, string method) where T : MonoBehaviour {
-        T component = Kit.Add<T>(name, parent);
-        component.gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(component, method));
-        return component;
-    }
+        // A button whose own component T runs method on a tap.
+        T OnButton<T>(string name, GameObject parent, string method) where T : MonoBehaviour {
+            T component = Kit.Add<T>(name, parent);
+            component.gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(component, method));
+            return component;
+        }
 
-    static void LeaderBoard(string name, GameObject parent, string board) {
-        LeaderBoarder leaderBoarder = OnButton<LeaderBoarder>(name, parent, "showLeaderBoard");
-        leaderBoarder.isDirectAccess = true;
-        leaderBoarder.directLeaderBoardName = board;
-    }
+        void LeaderBoard(string name, GameObject parent, string board) {
+            LeaderBoarder leaderBoarder = OnButton<LeaderBoarder>(name, parent, "showLeaderBoard");
+            leaderBoarder.isDirectAccess = true;
+            leaderBoarder.directLeaderBoardName = board;
+        }
 
-    static UnityEvent Listen(params UnityAction[] calls) {
-        UnityEvent e = new UnityEvent();
-        foreach (UnityAction call in calls) e.AddListener(call);
-        return e;
-    }
+        UnityEvent Listen(params UnityAction[] calls) {
+            UnityEvent e = new UnityEvent();
+            foreach (UnityAction call in calls) e.AddListener(call);
+            return e;
+        }
 
-    /// <summary>A sound switch: one tap runs the SoundManager call and saves the on/off value.</summary>
-    static void SoundSwitch(string name, GameObject parent, SoundManager sound, string call, PrefManager prefs, string prefName, int value) {
-        FunctionExecuter executer = OnButton<FunctionExecuter>(name, parent, "execute");
-        EventDelegate save = new EventDelegate(prefs, "setIntValue");
-        save.parameters[0].value = prefName;
-        save.parameters[1].value = value;
-        executer.functions = new[] { new EventDelegate(sound, call), save };
+        // A sound switch: one tap runs the SoundManager call and saves the on/off value.
+        void SoundSwitch(string name, GameObject parent, SoundManager sound, string call, PrefManager prefs, string prefName, int value) {
+            FunctionExecuter executer = OnButton<FunctionExecuter>(name, parent, "execute");
+            EventDelegate save = new EventDelegate(prefs, "setIntValue");
+            save.parameters[0].value = prefName;
+            save.parameters[1].value = value;
+            executer.functions = new[] { new EventDelegate(sound, call), save };
+        }
     }
 }
