@@ -71,7 +71,7 @@ public class GameManager : MonoBehaviour {
             C_AD.instance.ShowBanner();
 
             //DIRTY CODE
-            GameMode mode = (GameMode)((PrefManager.instance.getIntValue("mode").Equals((int)GameMode.NORMAL)) ? 0 : 1);
+            GameMode mode = (GameMode)((PrefManager.instance.getIntValue("mode").Equals((int)GameMode.NORMAL)) ? 1 : 0);
             if (mode.Equals(GameMode.STAGE)) {
                 stageDescripter.playAnim();
             }
@@ -82,7 +82,7 @@ public class GameManager : MonoBehaviour {
         C_AD.instance.ShowBanner();
 
         //DIRTY CODE
-        GameMode mode = (GameMode)((PrefManager.instance.getIntValue("mode").Equals((int)GameMode.NORMAL)) ? 0 : 1);
+        GameMode mode = (GameMode)((PrefManager.instance.getIntValue("mode").Equals((int)GameMode.NORMAL)) ? 1 : 0);
         if (mode.Equals(GameMode.STAGE)) {
             stageDescripter.playAnim();
         }

@@ -6,11 +6,11 @@ using UnityEngine;
 public static partial class Scenes {
     static void AddSkills(GameObject player) {
         Samurai samurai = player.GetComponent<Samurai>();
-        Sword sword = player.GetComponentInChildren<Sword>(true);
-        Animator playerAnimator = player.GetComponent<Animator>();
-        SamuraiStatus status = UnityEngine.Object.FindObjectOfType<SamuraiStatus>();
+        Sword sword = samurai.sword;
+        Animator playerAnimator = samurai.animator;
+        SamuraiStatus status = samurai.status;
 
-        // The shield shows when the charge of sword 22 or 27 completes and goes when their skill ends.
+        // The shield shows when the charge of sword 22 or 27 completes and goes when their skill fires.
         Sheild sheild = Kit.Add<Sheild>("Sheild", player);
         sheild.sheildImage = Kit.Obj("SheildImage", sheild.gameObject);
         sheild.sheildImage.AddComponent<SpriteRenderer>();
@@ -21,13 +21,13 @@ public static partial class Scenes {
         sheild.sheildImage.SetActive(false);
         status.sheild = sheild;
 
-        SunwukongTrajectory sunwukong = Trajectory<SunwukongTrajectory>("SunwukongTrajectory", player);
-        HattoriTrajectory hanzoGuide = Trajectory<HattoriTrajectory>("HanzoGuide", player);
-        HattoriTrajectory hanzoTrail = Trajectory<HattoriTrajectory>("HanzoTrajectory", player);
+        SunwukongTrajectory sunwukong = SkillTrajectory<SunwukongTrajectory>("SunwukongTrajectory", player);
+        HattoriTrajectory hanzoGuide = SkillTrajectory<HattoriTrajectory>("HanzoGuide", player);
+        HattoriTrajectory hanzoTrail = SkillTrajectory<HattoriTrajectory>("HanzoTrajectory", player);
         status.sunwukongTrajectory = sunwukong;
         status.hanzoTrajectory = hanzoGuide;
 
-        GameObject[] skills = new GameObject[NumOfSwords];
+        GameObject[] skills = samurai.skills = new GameObject[NumOfSwords];
         skills[12] = NewSkill<Skill>(player, "FlameSkill", 0f).gameObject;
         skills[13] = NewSkill<Skill>(player, "AquaSkill", 0f).gameObject;
         skills[14] = NewSkill<LightSkill>(player, "LightSkill", 7f, s => s.sword = sword).gameObject;
@@ -41,29 +41,28 @@ public static partial class Scenes {
         skills[24] = NewSkill<Skill>(player, "SainSkill", 0f).gameObject;
         skills[25] = NewSkill<YingYangSkill>(player, "YingYangSkill", 10f, s => {
             s.sword = sword; s.player = samurai; s.playerAnimator = playerAnimator;
-            s.hitAnim = Effect("Hit", s.gameObject);
-            s.blinkAnim = Effect("Blink", s.gameObject, 0.5f);
+            s.hitAnim = SkillEffect("Hit", s.gameObject);
+            s.blinkAnim = SkillEffect("Blink", s.gameObject, 0.5f);
         }).gameObject;
         skills[27] = NewSkill<HattoriSkill>(player, "HattoriSkill", 10f, s => {
             s.sword = sword; s.player = samurai; s.playerAnimator = playerAnimator;
             s.trajectory = hanzoTrail; s.guide = hanzoGuide;
-            s.hitAnim = Effect("Hit", s.gameObject);
-            s.blinkAnim = Effect("Blink", s.gameObject, 0.5f);
+            s.hitAnim = SkillEffect("Hit", s.gameObject);
+            s.blinkAnim = SkillEffect("Blink", s.gameObject, 0.5f);
         }, new EventDelegate(hideSheild, "deactivate")).gameObject;
         skills[28] = NewSkill<LightningSamuraiSkill>(player, "LightningSamuraiSkill", 20f, s => {
             s.sword = sword; s.playerAnimator = playerAnimator; s.playerTrans = player.transform;
-            s.lightningBall = Effect("LightningBall", s.gameObject, 0.6f);
-            s.blink = Effect("Blink", s.gameObject, 0.5f);
-            s.nova = Effect("Nova", s.gameObject);
-            EndWith(s.nova, 0.8f, new EventDelegate(s, "onAllAnimEnd"));
-            s.letter.AddComponent<Deactivate>().isDeactivateAfterSec = true;
-            s.letter.GetComponent<Deactivate>().sec = 1.5f;
+            s.lightningBall = SkillEffect("LightningBall", s.gameObject, 0.6f);
+            s.blink = SkillEffect("Blink", s.gameObject, 0.5f);
+            s.nova = SkillEffect("Nova", s.gameObject);
+            EndSkillWith(s.nova, 0.8f, new EventDelegate(s, "onAllAnimEnd"));
+            HideAfter(s.letter, 1.5f);
         }).gameObject;
     }
 
-    /// <summary>A skill object: its letter, its effect that ends the skill when its animation ends (then the extra
-    /// calls), and for a skill that hits, a circle of the given radius on the Collision layer.</summary>
-    static T NewSkill<T>(GameObject player, string name, float radius, Action<T> wire = null, params EventDelegate[] onEnd) where T : Skill {
+    /// <summary>A skill object: its letter, its effect that ends the skill when its animation ends, for a skill that
+    /// hits a circle of the given radius on the Collision layer, and the calls made when it fires.</summary>
+    static T NewSkill<T>(GameObject player, string name, float radius, Action<T> wire = null, params EventDelegate[] onFire) where T : Skill {
         GameObject go = Kit.Obj(name, player, null, radius > 0 ? LayerMask.NameToLayer("Collision") : 0);
         T skill = go.AddComponent<T>();
         skill.skillDelay = 0.5f;
@@ -71,13 +70,9 @@ public static partial class Scenes {
         skill.letter = Kit.Obj(name + "Letter", go);
         skill.letter.AddComponent<TextMesh>().text = name.Replace("Skill", "");
         skill.letter.SetActive(false);
-        skill.skill = Effect(name + "Effect", go);
-        if (typeof(T) != typeof(LightningSamuraiSkill)) {
-            EventDelegate[] calls = new EventDelegate[onEnd.Length + 1];
-            calls[0] = new EventDelegate(skill, "endSkill");
-            onEnd.CopyTo(calls, 1);
-            EndWith(skill.skill, 1.2f, calls);
-        }
+        skill.skill = SkillEffect(name + "Effect", go);
+        if (typeof(T) != typeof(LightningSamuraiSkill)) EndSkillWith(skill.skill, 1.2f, new EventDelegate(skill, "endSkill"));
+        if (onFire.Length > 0) go.AddComponent<LifeCycleEventTrigger>().callBacks = onFire;
         if (radius > 0) go.AddComponent<CircleCollider2D>().radius = radius;
         wire?.Invoke(skill);
         go.SetActive(false);
@@ -85,27 +80,23 @@ public static partial class Scenes {
     }
 
     /// <summary>An effect object, off; with a time, it turns itself off that long after it shows.</summary>
-    static GameObject Effect(string name, GameObject parent, float hideAfter = 0f) {
+    static GameObject SkillEffect(string name, GameObject parent, float hideAfter = 0f) {
         GameObject go = Kit.Obj(name, parent);
         go.AddComponent<SpriteRenderer>();
-        if (hideAfter > 0) {
-            Deactivate hide = go.AddComponent<Deactivate>();
-            hide.isDeactivateAfterSec = true;
-            hide.sec = hideAfter;
-        }
+        if (hideAfter > 0) HideAfter(go, hideAfter);
         go.SetActive(false);
         return go;
     }
 
     /// <summary>The effect's animation: length seconds, whose last frame's event runs the calls.</summary>
-    static void EndWith(GameObject effect, float length, params EventDelegate[] calls) {
+    static void EndSkillWith(GameObject effect, float length, params EventDelegate[] calls) {
         effect.AddComponent<FunctionExecuter>().functions = calls;
         effect.AddComponent<Animator>().AddState("play", length, null, false,
             new AnimationEvent { time = length, functionName = "execute" });
     }
 
     /// <summary>A trajectory with its daily and skill looks.</summary>
-    static T Trajectory<T>(string name, GameObject player) where T : HattoriTrajectory {
+    static T SkillTrajectory<T>(string name, GameObject player) where T : HattoriTrajectory {
         T trajectory = Kit.Add<T>(name, player);
         trajectory.daily = Kit.Obj("Daily", trajectory.gameObject);
         trajectory.skill = Kit.Obj("Skill", trajectory.gameObject);

@@ -283,8 +283,13 @@ namespace UnityEngine {
             }
             contacts = now;
         }
+        // Sent to the collider's object and, as in Unity, to the object of the Rigidbody2D it is attached to.
         static void SendTrigger(Collider2D self, Collider2D other) {
-            foreach (MonoBehaviour m in self.gameObject.GetComponents<MonoBehaviour>()) {
+            Transform body = self.transform;
+            while (body != null && body.GetComponent<Rigidbody2D>() == null) body = body.parent;
+            IEnumerable<MonoBehaviour> receivers = self.gameObject.GetComponents<MonoBehaviour>();
+            if (body != null && body != self.transform) receivers = receivers.Concat(body.GetComponents<MonoBehaviour>());
+            foreach (MonoBehaviour m in receivers) {
                 MethodInfo mi = FindMethod(m.GetType(), "OnTriggerEnter2D", 1);
                 if (mi != null) Invoke(m, mi, new object[] { other });
             }
