@@ -11,6 +11,7 @@ public static class Player {
         PlayerPrefs.LoadFrom(prefsFile);
         Scenes.RegisterAll();
         Engine.LoadScene(scene);
+        Engine.Step();
     }
 
     /// <summary>Runs one command line; returns an error message or null.</summary>

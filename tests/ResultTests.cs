@@ -9,13 +9,10 @@ public class ResultTests {
     /// <summary>Stage 1 of InGame with the given saved values, tutorial done, intro over.</summary>
     static void StartStage1(int challengeStage, int doubleCoin = 0) {
         string prefs = Path.GetTempFileName();
-        File.Delete(prefs);
+        File.WriteAllLines(prefs, new[] {
+            "i\tcurrStage\t1", "i\tdidTutorial\t1", "i\tchallengeStage\t" + challengeStage, "i\tdoubleCoin\t" + doubleCoin });
         Player.Start(prefs, "InGame");
-        Prefs.setIntValue("didTutorial", 1);
-        Prefs.setIntValue("challengeStage", challengeStage);
-        Prefs.setIntValue("doubleCoin", doubleCoin);
-        Application.LoadLevel("InGame");
-        Player.Wait(4);
+        Player.Wait(3);
     }
 
     /// <summary>Kills stage 1's two enemies (at 0,6 and 0,-6) and waits for the result window.</summary>
@@ -28,9 +25,11 @@ public class ResultTests {
         Player.Wait(4);
     }
 
+    /// <summary>Stands in stage 1's shurikens (two short dashes) until the result window shows.</summary>
     static void Lose() {
-        GameObject.FindGameObjectWithTag("Player").GetComponent<Samurai>().onHitted(1000000);
-        Player.Wait(2.5f);
+        Player.Drag(360, 640, 380, 640);
+        Player.Drag(380, 640, 360, 640);
+        Player.Wait(5);
     }
 
     [Fact]

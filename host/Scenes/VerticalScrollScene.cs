@@ -22,7 +22,7 @@ public static partial class Scenes {
         FiveLegendChecker checker = Kit.Add<FiveLegendChecker>("LegendChecker", root, "LegendChecker");
         // First receiver, so a legend bought any way unlocks Hanzo before the selectors redraw.
         sender.addReceiver(checker.checkAndUnlockHattori);
-        AddSwordTable(root);
+        AddSwordItemInfo(root);
 
         GameObject loading = Kit.Label("Loading", root, "Loading...").gameObject;
         loading.SetActive(false);
@@ -79,15 +79,6 @@ public static partial class Scenes {
     }
 
     /// <summary>The sword table with the coin prices that BuySwordByCoin reads.</summary>
-    static void AddSwordTable(GameObject root) {
-        SwordItemInfo info = Kit.Add<SwordItemInfo>("SwordItemInfo", root);
-        info.swords = new SwordItemInfo.SwordInfo[SwordNames.Length];
-        for (int i = 0; i < info.swords.Length; i++) {
-            info.swords[i] = new SwordItemInfo.SwordInfo { price = IsCoinSword(i) ? 100 * i : 0 };
-        }
-        SwordItemInfo.instance = info;
-    }
-
     static void AddSwordItem(GameObject scroll, int i, EventSender sender, GameObject loading) {
         GameObject item = Kit.Obj("Sword" + i, scroll);
         item.AddComponent<UISprite>();
