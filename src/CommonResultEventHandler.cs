@@ -16,7 +16,7 @@ public class CommonResultEventHandler : MonoBehaviour
 
     protected bool didSeeAds;
     bool levelUpChallengeStage;
-    int maxStage = 100;
+    public int maxStage = 100;
     // Set by this Start; the boss raid replaces Start and pays its own bonus, so it stays 0 there.
     long rewardCoin;
 

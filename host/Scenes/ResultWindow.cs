@@ -7,6 +7,7 @@ public static partial class Scenes {
     static GameObject BuildResultWindow(GameObject parent) {
         GameObject window = Kit.Obj("ResultWindow", parent);
         CommonResultEventHandler handler = window.AddComponent<CommonResultEventHandler>();
+        handler.maxStage = StageTable().Length;
         handler.earnCoin = Kit.Label("EarnCoin", window);
 
         handler.resultContent = Kit.Obj("ResultContent", window);
