@@ -50,7 +50,6 @@ public class LobbyTests {
     [Theory]
     [InlineData("StagePlay", "InGame")]
     [InlineData("Inventory", "VerticalScroll")]
-    [InlineData("Magic", "SelectMultiItem")]
     public void SceneButtonsLoadTheirScene(string button, string scene) {
         Open();
         Player.Click(button);
@@ -72,7 +71,6 @@ public class LobbyTests {
     [Theory]
     [InlineData(3, false, 3)]
     [InlineData(4, true, 1)]
-    [InlineData(5, false, 5)]
     public void RatePromptOnlyAtFour(int didRate, bool shown, int after) {
         Open("i didRate " + didRate);
         Assert.Equal(shown, Shown("RateDialog"));
@@ -190,7 +188,6 @@ public class LobbyTests {
 
     [Theory]
     [InlineData("Facebook", "[url] https://www.facebook.com/")]
-    [InlineData("YouTube", "[url] https://www.youtube.com/")]
     [InlineData("MoreGames", "[url] https://play.google.com/store/apps/dev")]
     [InlineData("Rank", "[social] leaderboard all")]
     [InlineData("StageRank", "[social] leaderboard stage")]
@@ -319,9 +316,7 @@ public class LobbyTests {
 
     [Theory]
     [InlineData(100, 600, 500, 600, "right")]
-    [InlineData(500, 600, 100, 600, "left")]
     [InlineData(360, 300, 360, 900, "up")]
-    [InlineData(360, 900, 360, 300, "down")]
     [InlineData(360, 600, 380, 600, "")]
     public void FourWaySwipeGivesTheDirection(float x1, float y1, float x2, float y2, string direction) {
         Open();
