@@ -84,7 +84,6 @@ namespace UnityEngine {
     public class Collider2D : Behaviour {
         internal static readonly List<Collider2D> all = new List<Collider2D>();
         public Vector2 offset;
-        public bool isTrigger = true;
         public Collider2D() { all.Add(this); }
 
         internal Vector2 Center { get { return transform.TransformPoint(offset); } }

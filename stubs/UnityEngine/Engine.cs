@@ -22,7 +22,7 @@ namespace UnityEngine {
         static string pendingScene;
         static AsyncOperation pendingAsync;
 
-        class Invocation { public MonoBehaviour owner; public string method; public float at, repeat; }
+        class Invocation { public MonoBehaviour owner; public string method; public float at; }
 
         public static string sceneName { get; private set; }
 
@@ -82,7 +82,7 @@ namespace UnityEngine {
             foreach (Invocation inv in invokes.ToList()) {
                 if (inv.at > Time.time || !invokes.Contains(inv)) continue;
                 if (inv.owner.destroyed) { invokes.Remove(inv); continue; }
-                if (inv.repeat >= 0) inv.at += Math.Max(inv.repeat, FrameTime); else invokes.Remove(inv);
+                invokes.Remove(inv);
                 CallMethod(inv.owner, inv.method, null);
             }
             foreach (Coroutine c in coroutines.ToList()) {
@@ -225,8 +225,8 @@ namespace UnityEngine {
         }
 
         // ---- Invoke ----
-        internal static void AddInvoke(MonoBehaviour m, string name, float time, float repeat) {
-            invokes.Add(new Invocation { owner = m, method = name, at = Time.time + time, repeat = repeat });
+        internal static void AddInvoke(MonoBehaviour m, string name, float time) {
+            invokes.Add(new Invocation { owner = m, method = name, at = Time.time + time });
         }
         internal static void CancelInvoke(MonoBehaviour m, string name) { invokes.RemoveAll(i => i.owner == m && (name == null || i.method == name)); }
         internal static bool IsInvoking(MonoBehaviour m, string name) { return invokes.Any(i => i.owner == m && (name == null || i.method == name)); }
@@ -337,7 +337,6 @@ namespace UnityEngine {
                     f.SetValue(to, Remap(f.GetValue(from), map));
                 }
             }
-            (to as ICloneHook)?.Cloned(from);
         }
         static object Remap(object v, Dictionary<Object, Object> map) {
             if (v is Object o && map.TryGetValue(o, out Object n)) return n;
@@ -349,7 +348,4 @@ namespace UnityEngine {
             return v;
         }
     }
-
-    /// <summary>Engine components that hold more than their fields finish their copy here.</summary>
-    internal interface ICloneHook { void Cloned(Component from); }
 }

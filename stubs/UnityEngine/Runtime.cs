@@ -26,7 +26,6 @@ namespace UnityEngine {
 
     public static class Debug {
         public static void Log(object message) { Console.WriteLine(message); }
-        public static void LogWarning(object message) { Console.WriteLine("[warning] " + message); }
         public static void LogError(object message) { Console.WriteLine("[error] " + message); }
         public static void LogException(Exception ex) {
             Console.WriteLine("[exception] " + ex.GetType().Name + ": " + ex.Message + " " + ex.StackTrace?.Split('\n').FirstOrDefault()?.Trim());
@@ -40,11 +39,9 @@ namespace UnityEngine {
         public static RuntimePlatform platform = RuntimePlatform.Android;
         public static SystemLanguage systemLanguage = SystemLanguage.English;
         public static int targetFrameRate;
-        public static string loadedLevelName { get { return Engine.sceneName; } }
         public static void LoadLevel(string name) { Engine.RequestLoad(name); }
         public static AsyncOperation LoadLevelAsync(string name) { return Engine.RequestLoadAsync(name); }
         public static void OpenURL(string url) { Console.WriteLine("[url] " + url); }
-        public static void Quit() { Console.WriteLine("[app] quit"); }
     }
 
     public static class SystemInfo {
@@ -97,7 +94,6 @@ namespace UnityEngine {
         public static void SetFloat(string key, float value) { values[key] = value; }
         public static void SetString(string key, string value) { values[key] = value ?? ""; }
         public static bool HasKey(string key) { return values.ContainsKey(key); }
-        public static void DeleteKey(string key) { values.Remove(key); }
         public static void DeleteAll() { values.Clear(); }
         public static void Save() { }
 

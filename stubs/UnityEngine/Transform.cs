@@ -55,7 +55,6 @@ namespace UnityEngine {
             get { return parentT == null ? localScale : Vector3.Scale(parentT.lossyScale, localScale); }
         }
         public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-        public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
         public Vector3 up { get { return rotation * Vector3.up; } set { rotation = Quaternion.AngleAxis(Angle2D(Vector3.up, value), Vector3.forward); } }
         public Vector3 right { get { return rotation * Vector3.right; } set { rotation = Quaternion.AngleAxis(Angle2D(Vector3.right, value), Vector3.forward); } }
         // The game is 2D: directions turn about z.
@@ -68,7 +67,6 @@ namespace UnityEngine {
         public void Translate(Vector3 translation, Space relativeTo) {
             position += relativeTo == Space.Self ? TransformDirection(translation) : translation;
         }
-        public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
         public void Rotate(Vector3 eulers) { Rotate(eulers, Space.Self); }
         public void Rotate(Vector3 eulers, Space relativeTo) {
             Quaternion q = Quaternion.Euler(eulers);
