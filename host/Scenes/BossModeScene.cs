@@ -36,12 +36,7 @@ public static partial class Scenes {
         PhaseUI(ui, status, touchPad, tracking);
 
         GameObject pooled = pools.gameObject;
-        RegisteredPool("EnemyGuidePointerPool", pooled, 2, () => {
-            GuidePointer guide = Kit.Add<GuidePointer>("GuidePointer");
-            guide.gameObject.AddComponent<SpriteRenderer>();
-            guide.topPadding = guide.bottomPadding = guide.rightPadding = guide.leftPadding = 1f;
-            return guide.gameObject;
-        });
+        RegisteredPool("EnemyGuidePointerPool", pooled, 2, GuidePointerObject);
         RegisteredPool("DamageLabelPool", pooled, 16, DamageLabelObject);
         RegisteredPool("GachaItemPool", pooled, 2, () => ItemObject("GachaItem"));
         RegisteredPool("InfiniteBossSkillPool", pooled, 24, LightningStrike);

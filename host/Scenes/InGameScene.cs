@@ -42,12 +42,7 @@ public static partial class Scenes {
 
         Sprite pointer = Kit.Sprite("pointer"), bossPointer = Kit.Sprite("boss_pointer");
         GameObject pooled = pools.gameObject;
-        RegisteredPool("EnemyGuidePointerPool", pooled, 8, () => {
-            GuidePointer guide = Kit.Add<GuidePointer>("GuidePointer");
-            guide.gameObject.AddComponent<SpriteRenderer>();
-            guide.topPadding = guide.bottomPadding = guide.rightPadding = guide.leftPadding = 1f;
-            return guide.gameObject;
-        });
+        RegisteredPool("EnemyGuidePointerPool", pooled, 8, GuidePointerObject);
         RegisteredPool("DamageLabelPool", pooled, 16, DamageLabelObject);
         RegisteredPool("ItemPool", pooled, 40, () => ItemObject("Coin"));
         RegisteredPool("GachaItemPool", pooled, 2, () => ItemObject("GachaItem"));
@@ -296,6 +291,14 @@ public static partial class Scenes {
     }
 
     // ---- the pooled things ----
+
+    /// <summary>The arrow at the screen's edge that points at an enemy off screen.</summary>
+    static GameObject GuidePointerObject() {
+        GuidePointer guide = Kit.Add<GuidePointer>("GuidePointer");
+        guide.gameObject.AddComponent<SpriteRenderer>();
+        guide.topPadding = guide.bottomPadding = guide.rightPadding = guide.leftPadding = 1f;
+        return guide.gameObject;
+    }
 
     /// <summary>A pool that registers itself in "@PoolContainer" under its name.</summary>
     static EZObjectPool RegisteredPool(string name, GameObject container, int count, Func<GameObject> make) {

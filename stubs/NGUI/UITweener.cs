@@ -6,12 +6,9 @@ using System.Collections.Generic;
 using UnityEngine;
 
 public abstract class UITweener : MonoBehaviour {
-	public enum Style { Once, Loop, PingPong }
-
 	/// <summary>The tweener whose onFinished list is running.</summary>
 	public static UITweener current;
 
-	public Style style = Style.Once;
 	public bool ignoreTimeScale = true;
 	public float delay;
 	public float duration = 1f;
@@ -47,20 +44,7 @@ public abstract class UITweener : MonoBehaviour {
 		if (time < mStartTime) return;
 
 		mFactor += duration == 0f ? MathF.Sign(mAmountPerDelta) : amountPerDelta * delta;
-		if (style == Style.Loop) {
-			if (mFactor > 1f) mFactor -= MathF.Floor(mFactor);
-		} else if (style == Style.PingPong) {
-			if (mFactor > 1f) {
-				mFactor = 1f - (mFactor - MathF.Floor(mFactor));
-				mAmountPerDelta = -mAmountPerDelta;
-			} else if (mFactor < 0f) {
-				mFactor = -mFactor;
-				mFactor -= MathF.Floor(mFactor);
-				mAmountPerDelta = -mAmountPerDelta;
-			}
-		}
-
-		if (style == Style.Once && (duration == 0f || mFactor > 1f || mFactor < 0f)) {
+		if (duration == 0f || mFactor > 1f || mFactor < 0f) {
 			mFactor = Math.Clamp(mFactor, 0f, 1f);
 			OnUpdate(mFactor);
 			enabled = false;
@@ -71,7 +55,7 @@ public abstract class UITweener : MonoBehaviour {
 				current = before;
 			}
 		} else {
-			OnUpdate(Math.Clamp(mFactor, 0f, 1f));
+			OnUpdate(mFactor);
 		}
 	}
 
