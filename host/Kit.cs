@@ -29,14 +29,21 @@ public static class Kit {
 
     public static Sprite Sprite(string name) { return new Sprite { name = name }; }
 
-    /// <summary>A pool object whose ObjectList holds count inactive copies made by make.</summary>
-    public static EZObjectPool Pool(string name, GameObject parent, int count, Func<GameObject> make) {
+    /// <summary>A pool object whose ObjectList holds count inactive copies made by make; one that grows keeps one
+    /// more, off the list, as its Template.</summary>
+    public static EZObjectPool Pool(string name, GameObject parent, int count, Func<GameObject> make, bool autoResize = false) {
         EZObjectPool pool = Add<EZObjectPool>(name, parent);
         for (int i = 0; i < count; i++) {
             GameObject go = make();
             go.transform.SetParent(pool.transform, false);
             go.SetActive(false);
             pool.ObjectList.Add(go);
+        }
+        if (autoResize) {
+            pool.AutoResize = true;
+            pool.Template = make();
+            pool.Template.transform.SetParent(pool.transform, false);
+            pool.Template.SetActive(false);
         }
         return pool;
     }

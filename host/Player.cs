@@ -72,7 +72,8 @@ public static class Player {
         Engine.Step();
     }
 
-    /// <summary>The scene name, then NAME: text for each active UILabel and TextMesh.</summary>
+    /// <summary>The scene name, then NAME: text for each active UILabel and TextMesh, and NAME @ X,Y (world position)
+    /// for each active object tagged Player, Enemy or Beast.</summary>
     public static string Screen() {
         StringBuilder sb = new StringBuilder("scene: " + Engine.sceneName + "\n");
         foreach (GameObject go in Engine.AllObjects().Where(g => g.activeInHierarchy)) {
@@ -80,6 +81,10 @@ public static class Player {
             if (label != null && label.enabled) sb.Append(go.name + ": " + label.text + "\n");
             TextMesh mesh = go.GetComponent<TextMesh>();
             if (mesh != null) sb.Append(go.name + ": " + mesh.text + "\n");
+            if (go.tag == "Player" || go.tag == "Enemy" || go.tag == "Beast") {
+                Vector3 at = go.transform.position;
+                sb.Append(go.name + " @ " + at.x.ToString("F1", CultureInfo.InvariantCulture) + "," + at.y.ToString("F1", CultureInfo.InvariantCulture) + "\n");
+            }
         }
         return sb.ToString();
     }

@@ -1,5 +1,6 @@
 using System.IO;
 using System.Linq;
+using EZObjectPools;
 using UnityEngine;
 using Xunit;
 
@@ -65,6 +66,17 @@ public class BossTests {
         Player.Wait(1f);
         Assert.Equal(target.x, Boss().transform.position.x, 3);
         Assert.Equal(target.y, Boss().transform.position.y, 3);
+    }
+
+    [Fact]
+    public void AGroupPoolWithEveryGroupInUseGrowsForTheNextGroup() {
+        Play();
+        EZObjectPool[] pools = Find("PatternGenerator").GetComponentsInChildren<EZObjectPool>();
+        // Groups whose monsters flew off stay in use.
+        foreach (GameObject group in pools.SelectMany(p => p.ObjectList)) group.SetActive(true);
+        DashUp();
+        Assert.Equal(46, pools.Sum(p => p.ObjectList.Count));
+        Assert.All(pools.SelectMany(p => p.ObjectList), group => Assert.True(group.activeSelf));
     }
 
     [Fact]

@@ -210,7 +210,13 @@ public class InGameTests {
 
     [Fact]
     public void PauseStopsTheGameUntilResume() {
-        Play(1);
+        // A pause during the tutorial leaves the tutorial open.
+        Play(1, didTutorial: false, wait: 1f);
+        Player.Click("PauseButton");
+        Player.Click("ResumeButton");
+        Assert.True(Player.Click("TutorialNext"));
+        Assert.True(Player.Click("TutorialDone"));
+        Player.Wait(3f);
         Player.Click("PauseButton");
         Assert.Equal(0f, Time.timeScale);
         Assert.Contains("PauseTitle: pause", Player.Screen());

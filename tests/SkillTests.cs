@@ -50,6 +50,12 @@ public class SkillTests {
         Assert.Contains("KillLabel: 2", Player.Screen());
         Player.Wait(1.5f);
         Assert.Equal(0, Enemies());
+
+        // A plain skill's effect is a gust that deals the sword's damage within its reach.
+        Play(12);
+        Player.Drag(360, 640, 400, 640);
+        Player.Wait(0.7f);
+        Assert.Contains("KillLabel: 2", Player.Screen());
     }
 
     [Fact]

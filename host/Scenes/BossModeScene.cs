@@ -216,7 +216,7 @@ public static partial class Scenes {
         return go;
     }
 
-    /// <summary>The raid's PatternGenerator: groups of shurikens in rings, enough for a long raid.</summary>
+    /// <summary>The raid's PatternGenerator: groups of shurikens in rings; its pools grow as the stage's do.</summary>
     static PatternGenerator BossPatterns(GameObject root, TurnManager turns, GameObject player) {
         PatternGenerator gen = Kit.Add<PatternGenerator>("PatternGenerator", root);
         gen.turnManager = turns;
@@ -224,9 +224,9 @@ public static partial class Scenes {
         gen.easyProb = 50;
         gen.normalProb = 35;
         gen.hardProb = 15;
-        gen.easyGroupPools = new[] { Kit.Pool("EasyGroupPool", gen.gameObject, 15, () => Group<GroupNormalMonster>(6, MonsterType.NORMAL)) };
-        gen.normalGroupPools = new[] { Kit.Pool("NormalGroupPool", gen.gameObject, 15, () => Group<GroupFastMonster>(8, MonsterType.SPEED)) };
-        gen.hardGroupPools = new[] { Kit.Pool("HardGroupPool", gen.gameObject, 15, () => Group<GroupTankMonster>(4, MonsterType.TRACKING_TANK)) };
+        gen.easyGroupPools = new[] { Kit.Pool("EasyGroupPool", gen.gameObject, 15, () => Group<GroupNormalMonster>(6, MonsterType.NORMAL), true) };
+        gen.normalGroupPools = new[] { Kit.Pool("NormalGroupPool", gen.gameObject, 15, () => Group<GroupFastMonster>(8, MonsterType.SPEED), true) };
+        gen.hardGroupPools = new[] { Kit.Pool("HardGroupPool", gen.gameObject, 15, () => Group<GroupTankMonster>(4, MonsterType.TRACKING_TANK), true) };
         return gen;
     }
 

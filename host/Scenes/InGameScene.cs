@@ -75,7 +75,8 @@ public static partial class Scenes {
         WindowManager windows = Kit.Add<WindowManager>("WindowManager", ui);
         GameObject pauseWindow = Kit.Obj("PauseWindow", ui);
         Kit.Label("PauseTitle", pauseWindow, "pause");
-        Kit.Add<UIButton>("ResumeButton", pauseWindow).onClick.Add(Call(game, "restoreGame", true));
+        Kit.Add<UIButton>("ResumeButton", pauseWindow).onClick.AddRange(new[] {
+            Call(game, "restoreGame", false), new EventDelegate(pauseWindow.AddComponent<Deactivate>(), "deactivate") });
         windows.windows = new[] { null, TutorialWindow(ui, game, windows), null, BuildResultWindow(ui), pauseWindow };
         foreach (GameObject window in windows.windows) if (window != null) window.SetActive(false);
     }
@@ -456,7 +457,7 @@ public static partial class Scenes {
 
     /// <summary>A PatternGenerator with one pool per difficulty: a ring of straight monsters, a ring of fast ones and
     /// tracking tanks, each group with its warning. A group goes back to its pool only when all its monsters are
-    /// killed (MonsterGroup), so the pools hold enough for a long stage.</summary>
+    /// killed (MonsterGroup), so the pools grow when all their groups are in use.</summary>
     static PatternGenerator Patterns<TEasy>(string name, GameObject root, TurnManager turns, GameObject player, int easy, int normal, int hard) where TEasy : Monster {
         PatternGenerator gen = Kit.Add<PatternGenerator>(name, root);
         gen.turnManager = turns;
@@ -464,9 +465,9 @@ public static partial class Scenes {
         gen.easyProb = 60;
         gen.normalProb = 30;
         gen.hardProb = 10;
-        gen.easyGroupPools = new[] { Kit.Pool("EasyGroupPool", gen.gameObject, 12, () => Group<TEasy>(easy, MonsterType.NORMAL)) };
-        gen.normalGroupPools = new[] { Kit.Pool("NormalGroupPool", gen.gameObject, 8, () => Group<GroupFastMonster>(normal, MonsterType.SPEED)) };
-        gen.hardGroupPools = new[] { Kit.Pool("HardGroupPool", gen.gameObject, 6, () => Group<GroupTankMonster>(hard, MonsterType.TRACKING_TANK)) };
+        gen.easyGroupPools = new[] { Kit.Pool("EasyGroupPool", gen.gameObject, 12, () => Group<TEasy>(easy, MonsterType.NORMAL), true) };
+        gen.normalGroupPools = new[] { Kit.Pool("NormalGroupPool", gen.gameObject, 8, () => Group<GroupFastMonster>(normal, MonsterType.SPEED), true) };
+        gen.hardGroupPools = new[] { Kit.Pool("HardGroupPool", gen.gameObject, 6, () => Group<GroupTankMonster>(hard, MonsterType.TRACKING_TANK), true) };
         return gen;
     }
 

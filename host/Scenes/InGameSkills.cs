@@ -72,6 +72,12 @@ public static partial class Scenes {
         skill.letter.SetActive(false);
         skill.skill = SkillEffect(name + "Effect", go);
         if (typeof(T) != typeof(LightningSamuraiSkill)) EndSkillWith(skill.skill, 1.2f, new EventDelegate(skill, "endSkill"));
+        if (typeof(T) == typeof(Skill)) {
+            // The plain skill's effect is the gust that deals the sword's damage to what it reaches.
+            skill.skill.layer = LayerMask.NameToLayer("Collision");
+            skill.skill.AddComponent<EndWind>().sword = player.GetComponent<Samurai>().sword;
+            skill.skill.AddComponent<CircleCollider2D>().radius = 7f;
+        }
         if (onFire.Length > 0) go.AddComponent<LifeCycleEventTrigger>().callBacks = onFire;
         if (radius > 0) go.AddComponent<CircleCollider2D>().radius = radius;
         wire?.Invoke(skill);
