@@ -53,7 +53,9 @@ public class CherryBlossomMaker : MonoBehaviour {
         GameObject target;
 
         // Spawning at the tween's from point keeps the petal from jumping when the tween starts.
-        CherryBlossomPool[index].TryGetNextObject(position, Quaternion.identity, out target);
+        if (!CherryBlossomPool[index].TryGetNextObject(position, Quaternion.identity, out target)) {
+            return;
+        }
         target.transform.localScale = new Vector3(scaleXRandom, scaleYRandom, 1);
 
         TweenPosition tweenPosition = target.GetComponent<TweenPosition>();

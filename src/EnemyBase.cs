@@ -36,8 +36,10 @@ public abstract class EnemyBase : MonoBehaviour, IDamagable,IResetable,ITickable
 	}
 	
 	protected virtual void Start(){
-		// Subscribes in Start but unsubscribes in OnDisable, so the pair is uneven after a
-		// re-enable.
+	}
+
+	protected virtual void OnEnable(){
+		// Paired with the unsubscribe in OnDisable, so a pooled enemy hears the turns again when reused.
 		turnManager.onTurnChange += onTurnChange;
 	}
 	

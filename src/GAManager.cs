@@ -3,7 +3,7 @@ using UnityEngine;
 public class GAManager : MonoBehaviour {
     public GoogleAnalyticsV3 analytics;
 
-    private bool created;
+    private static bool created;
     public static GAManager Instance { get; set; }
 
     void Awake() {
@@ -12,9 +12,10 @@ public class GAManager : MonoBehaviour {
         }
         else {
             Destroy(gameObject);
+            return;
         }
 
-        // Assigned on every Awake, so the most recently woken instance becomes Instance.
+        // Assigned once, by the first instance, which the duplicates leave in place.
         Instance = this;
     }
 

@@ -120,6 +120,8 @@ public class ItemInfo : MonoBehaviour {
                 return "22_inven";
             case INDEX_SWORD_IZANAGI:
                 return "26_inven";
+            case INDEX_SWORD_HANZO:
+                return "27_inven";
             case INDEX_SWORD_LIGHTNING:
                 return "28_inven";
             case INDEX_SWORD_ZHANG_FEI:

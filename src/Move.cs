@@ -114,6 +114,7 @@ public class Move : MonoBehaviour {
         instantMoveSpeed = speed;
         isInstantMove = true;
         isTrackingTargetMove = false;
+        CancelInvoke(FUNC_CHANGE_TO_NORMAL_MOVE);
     }
 
     /// <summary>
@@ -125,6 +126,7 @@ public class Move : MonoBehaviour {
         cachedInstantMoveSpeed = speed;
         isInstantMove = true;
         isTrackingTargetMove = false;
+        CancelInvoke(FUNC_CHANGE_TO_NORMAL_MOVE);
         Invoke("moveInstantInvoker", sec);
     }
 
@@ -133,6 +135,7 @@ public class Move : MonoBehaviour {
         isTrackingTargetMove = true;
         trackingTargetTrans = target;
         trackingMoveSpeed = speed;
+        CancelInvoke(FUNC_CHANGE_TO_NORMAL_MOVE);
     }
 
     void moveInstantInvoker() {

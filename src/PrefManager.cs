@@ -141,7 +141,7 @@ public class PrefManager : MonoBehaviour {
 		for (int i = 0; i < numOfCharacter; i++)
 		{
 			if (name.Equals(CHARACTER_PREF_NAME+i)) {
-				return ObscuredPrefs.GetLong(CHARACTER_PREF_NAME+i);
+				return ObscuredPrefs.GetInt(CHARACTER_PREF_NAME+i);
 			}
 		}
 

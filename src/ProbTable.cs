@@ -21,12 +21,17 @@ public class ProbTable : MonoBehaviour
 
     /// <summary>
     /// Draws an integer from 0 to 99 and walks the column's probs cumulatively, so probs act as
-    /// percentages. With probs 30 and 70, draws 0-30 give the first id and 31-99 the second.
-    /// Returns -1 if the sum never reaches the draw.
+    /// percentages. With probs 30 and 70, draws 0-29 give the first id and 30-99 the second.
+    /// Returns -1 if no range contains period or the sum never passes the draw.
     /// </summary>
     public int getRandomId(float period)
     {
         int index = indexOf(period);
+
+        if (index.Equals(-1))
+        {
+            return -1;
+        }
 
         int randomValue = Random.Range(0, 100);
 
@@ -36,7 +41,7 @@ public class ProbTable : MonoBehaviour
         {
             probSum += probTable[index].col[i].prob;
 
-            if (randomValue <= probSum)
+            if (randomValue < probSum)
             {
                 return probTable[index].col[i].id;
             }

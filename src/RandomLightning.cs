@@ -77,6 +77,7 @@ public class RandomLightning : MonoBehaviour
     /// </summary>
     void OnDisable()
     {
+        CancelInvoke();
         lightning1.SetActive(false);
         lightning2.SetActive(false);
         lightning3.SetActive(false);

@@ -30,8 +30,8 @@ public class RandomParticleMaker : MonoBehaviour
 
 	IEnumerator drawParicleByDivision()
 	{
-		// The int Range excludes the max, so at most maxParticleNum minus one particles are made.
-		int randomNumberOfParticle = Random.Range(minParticleNum, maxParticleNum);
+		// The max is incremented because the int Range excludes its upper bound.
+		int randomNumberOfParticle = Random.Range(minParticleNum, maxParticleNum + 1);
 		for (int i = 0; i < randomNumberOfParticle; i++)
 		{
 			drawParticle();
@@ -51,9 +51,11 @@ public class RandomParticleMaker : MonoBehaviour
 		{
 			Quaternion rot = Quaternion.identity;
 			rot.eulerAngles = rotation;
-			// TryGetNextObject can fail when the pool is empty, which leaves go null before it is
-			// used.
-			particlePool.TryGetNextObject(Vector3.zero, rot, out go);
+			// TryGetNextObject fails when the pool has no free object, which leaves go null.
+			if (!particlePool.TryGetNextObject(Vector3.zero, rot, out go))
+			{
+				return;
+			}
 			// Parenting after the fetch lets the local position place the particle in UI space.
 			go.transform.parent = uiRootTransform;
 			go.transform.localPosition = new Vector3(x, y, z);

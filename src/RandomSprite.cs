@@ -25,8 +25,11 @@ public class RandomSprite : MonoBehaviour {
 
 	void OnEnable()
 	{
-		// Each enable starts a new loop, and disabling the object stops it.
-		StartCoroutine(play());
+		// Each enable starts a new loop when playOnEnable is set, and disabling the object stops it.
+		if(playOnEnable)
+		{
+			StartCoroutine(play());
+		}
 	}
 
 	IEnumerator play()

@@ -32,7 +32,10 @@ public class RewardSomething : MonoBehaviour
 			// The reversed arguments still give a value between the two bounds.
 			float randY = UnityEngine.Random.Range(half_height, -half_height);
 			GameObject reward;
-			rewardPool.TryGetNextObject(new Vector3(randX, randY, 0), Quaternion.identity, out reward);
+			if (!rewardPool.TryGetNextObject(new Vector3(randX, randY, 0), Quaternion.identity, out reward))
+			{
+				break;
+			}
 
 			// Localposition is reset after the fetch, so the random point is in pixels relative to
 			// the parent.

@@ -13,6 +13,7 @@ public class Sliders : MonoBehaviour
 	public void reset()
 	{
 		healthBar.Value = 1f;
+		health = 1f;
 	}
 
 	void Update()

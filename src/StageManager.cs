@@ -181,13 +181,12 @@ public class StageManager : MonoBehaviour {
     }
 
     /// <summary>
-    /// Unlike the version without a parameter, this returns 99 whenever the saved current stage has
-    /// reached the given stage.
+    /// Like the version without a parameter, for the given stage.
     /// </summary>
     private int getBossIndexOfCurrentStage(int stage)
     {
 
-        if (currentStage >= stage)
+        if (stage >= 500)
         {
             return 99;
         }

@@ -44,7 +44,7 @@ public class VisualGuide : MonoBehaviour
         {
             show();
         }
-        else
+        else if (!isTimingToShow)
         {
             hide();
         }

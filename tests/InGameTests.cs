@@ -98,7 +98,7 @@ public class InGameTests {
 
     [Fact]
     public void EnemiesWarnOnATurnAndFireOnTheNext() {
-        Play(1);
+        Play(1, healthLevel: 120);
         Player.Drag(360, 640, 380, 640);
         Player.Wait(0.2f);
         Assert.Equal(2, Engine.AllObjects().Count(g => g.name == "Warning" && g.activeInHierarchy));
@@ -107,6 +107,17 @@ public class InGameTests {
         Player.Wait(0.2f);
         Assert.False(Shown("Warning"));
         Assert.Equal(28, InUse("NormalShurikenPool"));
+
+        // A killed enemy that its pool hands out again still hears the turns.
+        Enemies()[0].onHitted(10000);
+        Player.Wait(1.6f);
+        GameObject again = Take("NormalEnemyPool");
+        again.transform.position = new Vector3(0, 6, 0);
+        foreach (IResetable part in again.GetComponentsInChildren<IResetable>()) part.onReset();
+        Player.Wait(3f);
+        Player.Drag(360, 640, 380, 640);
+        Player.Wait(0.2f);
+        Assert.True(again.GetComponentInChildren<NormalEnemy>().warning.activeSelf);
     }
 
     [Fact]
