@@ -27,8 +27,8 @@ public class DamageLabel : MonoBehaviour {
 		// The tween rises one world unit from the start point.
 		tweenPosition.to = worldPos + deltaPos + Vector3.up * 1f;
 
-		Color tempColor = defaultColor;
-		int tempFontSize = defaultFontSize;
+		Color labelColor = defaultColor;
+		int labelFontSize = defaultFontSize;
 
 		// Searches from the last pivot down, so pivots must be in ascending ChangeValue order; the
 		// first threshold met wins. With thresholds 100 and 1000, a damage of 500 uses the 100
@@ -37,16 +37,16 @@ public class DamageLabel : MonoBehaviour {
 		{
 			if(damage >= pivots[i].ChangeValue) 
 			{
-				tempColor = pivots[i].color;
-				tempFontSize = pivots[i].fontSize;
+				labelColor = pivots[i].color;
+				labelFontSize = pivots[i].fontSize;
 				break;
 			}
 		}
 
-		thisLabel.color = tempColor;
+		thisLabel.color = labelColor;
 		// A negative damage prints with a double minus, as in "--5".
 		thisLabel.text = "-" + damage;
-		thisLabel.fontSize = tempFontSize;
+		thisLabel.fontSize = labelFontSize;
 	}
 
 	[System.Serializable]

@@ -7,8 +7,8 @@ public class EnemySliders : Sliders
 {
 	public Slider attackIntervalBar;
 
-	public void updateAttackInterval(float interval)
+	public void updateAttackInterval(float progress)
 	{
-		attackIntervalBar.Value = interval;
+		attackIntervalBar.Value = progress;
 	}
 }

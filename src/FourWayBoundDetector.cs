@@ -51,47 +51,47 @@ public class FourWayBoundDetector : MonoBehaviour
     public void castRay()
     {
         // Top side: right corner, centre and left corner, all cast upward.
-        Vector2 v = new Vector2(boundOwnerTrans.position.x + characterHalfWidth, boundOwnerTrans.position.y + characterHalfHeight);
+        Vector2 origin = new Vector2(boundOwnerTrans.position.x + characterHalfWidth, boundOwnerTrans.position.y + characterHalfHeight);
         // If the owner's own collider is in layerMask, these origins lie inside it. By default, 2D
         // raycasts report a collider that contains their start point.
-        upRightHit = Physics2D.Raycast(v, Vector2.up, rayLength, layerMask);
+        upRightHit = Physics2D.Raycast(origin, Vector2.up, rayLength, layerMask);
 
-        v = new Vector2(boundOwnerTrans.position.x, boundOwnerTrans.position.y + characterHalfHeight);
-        upCenterHit = Physics2D.Raycast(v, Vector2.up, rayLength, layerMask);
+        origin = new Vector2(boundOwnerTrans.position.x, boundOwnerTrans.position.y + characterHalfHeight);
+        upCenterHit = Physics2D.Raycast(origin, Vector2.up, rayLength, layerMask);
 
-        v = new Vector2(boundOwnerTrans.position.x - characterHalfWidth, boundOwnerTrans.position.y + characterHalfHeight);
-        upLeftHit = Physics2D.Raycast(v, Vector2.up, rayLength, layerMask);
+        origin = new Vector2(boundOwnerTrans.position.x - characterHalfWidth, boundOwnerTrans.position.y + characterHalfHeight);
+        upLeftHit = Physics2D.Raycast(origin, Vector2.up, rayLength, layerMask);
 
         // Bottom side: the same three points along the lower edge, cast downward.
-        v = new Vector2(boundOwnerTrans.position.x + characterHalfWidth, boundOwnerTrans.position.y - characterHalfHeight);
-        downRightHit = Physics2D.Raycast(v, Vector2.down, rayLength, layerMask);
+        origin = new Vector2(boundOwnerTrans.position.x + characterHalfWidth, boundOwnerTrans.position.y - characterHalfHeight);
+        downRightHit = Physics2D.Raycast(origin, Vector2.down, rayLength, layerMask);
 
-        v = new Vector2(boundOwnerTrans.position.x, boundOwnerTrans.position.y - characterHalfHeight);
-        downCenterHit = Physics2D.Raycast(v, Vector2.down, rayLength, layerMask);
+        origin = new Vector2(boundOwnerTrans.position.x, boundOwnerTrans.position.y - characterHalfHeight);
+        downCenterHit = Physics2D.Raycast(origin, Vector2.down, rayLength, layerMask);
 
-        v = new Vector2(boundOwnerTrans.position.x - characterHalfWidth, boundOwnerTrans.position.y - characterHalfHeight);
-        downLeftHit = Physics2D.Raycast(v, Vector2.down, rayLength, layerMask);
+        origin = new Vector2(boundOwnerTrans.position.x - characterHalfWidth, boundOwnerTrans.position.y - characterHalfHeight);
+        downLeftHit = Physics2D.Raycast(origin, Vector2.down, rayLength, layerMask);
 
         // Right side: top corner, centre and bottom corner, cast right. The corner origins are the
         // same points used by the vertical rays.
-        v = new Vector2(boundOwnerTrans.position.x + characterHalfWidth, boundOwnerTrans.position.y + characterHalfHeight);
-        rightUpHit = Physics2D.Raycast(v, Vector2.right, rayLength, layerMask);
+        origin = new Vector2(boundOwnerTrans.position.x + characterHalfWidth, boundOwnerTrans.position.y + characterHalfHeight);
+        rightUpHit = Physics2D.Raycast(origin, Vector2.right, rayLength, layerMask);
 
-        v = new Vector2(boundOwnerTrans.position.x + characterHalfWidth, boundOwnerTrans.position.y);
-        rightCenterHit = Physics2D.Raycast(v, Vector2.right, rayLength, layerMask);
+        origin = new Vector2(boundOwnerTrans.position.x + characterHalfWidth, boundOwnerTrans.position.y);
+        rightCenterHit = Physics2D.Raycast(origin, Vector2.right, rayLength, layerMask);
 
-        v = new Vector2(boundOwnerTrans.position.x + characterHalfWidth, boundOwnerTrans.position.y - characterHalfHeight);
-        rightDownHit = Physics2D.Raycast(v, Vector2.right, rayLength, layerMask);
+        origin = new Vector2(boundOwnerTrans.position.x + characterHalfWidth, boundOwnerTrans.position.y - characterHalfHeight);
+        rightDownHit = Physics2D.Raycast(origin, Vector2.right, rayLength, layerMask);
 
         // Left side: the same three points along the left edge, cast left.
-        v = new Vector2(boundOwnerTrans.position.x - characterHalfWidth, boundOwnerTrans.position.y + characterHalfHeight);
-        leftUpHit = Physics2D.Raycast(v, Vector2.left, rayLength, layerMask);
+        origin = new Vector2(boundOwnerTrans.position.x - characterHalfWidth, boundOwnerTrans.position.y + characterHalfHeight);
+        leftUpHit = Physics2D.Raycast(origin, Vector2.left, rayLength, layerMask);
 
-        v = new Vector2(boundOwnerTrans.position.x - characterHalfWidth, boundOwnerTrans.position.y);
-        leftCenterHit = Physics2D.Raycast(v, Vector2.left, rayLength, layerMask);
+        origin = new Vector2(boundOwnerTrans.position.x - characterHalfWidth, boundOwnerTrans.position.y);
+        leftCenterHit = Physics2D.Raycast(origin, Vector2.left, rayLength, layerMask);
 
-        v = new Vector2(boundOwnerTrans.position.x - characterHalfWidth, boundOwnerTrans.position.y - characterHalfHeight);
-        leftDownHit = Physics2D.Raycast(v, Vector2.left, rayLength, layerMask);
+        origin = new Vector2(boundOwnerTrans.position.x - characterHalfWidth, boundOwnerTrans.position.y - characterHalfHeight);
+        leftDownHit = Physics2D.Raycast(origin, Vector2.left, rayLength, layerMask);
     }
 
     /// <summary>

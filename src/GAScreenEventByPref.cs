@@ -3,10 +3,10 @@ using UnityEngine;
 public class GAScreenEventByPref : GAScreenEvent {
     protected override void sendEvent() {
         // Example: eventName "stage" with currStage 3 logs "stage3". The result is never empty.
-        string addStagePrefix = eventName + PrefManager.instance.getIntValue("currStage");
+        string screenName = eventName + PrefManager.instance.getIntValue("currStage");
 
-        if (!string.IsNullOrEmpty(addStagePrefix)) {
-            GAManager.Instance.analytics.LogScreen(addStagePrefix);
+        if (!string.IsNullOrEmpty(screenName)) {
+            GAManager.Instance.analytics.LogScreen(screenName);
         }
     }
 }

@@ -282,7 +282,7 @@ public class InfiniteBossEnemy : EnemyBase
     void drawGuideLine()
     {
         float length;
-        Vector3 normalized = (playerTrans.position - thisTrans.position).normalized;
+        Vector3 dirToPlayer = (playerTrans.position - thisTrans.position).normalized;
         float distance = Vector2.Distance(playerTrans.position, thisTrans.position);
         float extraRadius = 1;
         float scale;
@@ -299,7 +299,7 @@ public class InfiniteBossEnemy : EnemyBase
             scale = radius / maxMoveDistance * maxTrajectoryScale;
         }
 
-        targetPos = thisTrans.position + (normalized * length);
+        targetPos = thisTrans.position + (dirToPlayer * length);
 
         guideLine.gameObject.SetActive(true);
         //render line

@@ -66,17 +66,17 @@ public class LevelDesign : MonoBehaviour {
 
 	public static int getInfiniteBossLightningNum(){
 		// Lightning count by phase: 4 in phase 2, 12 in phase 3, none otherwise.
-		int num = 0;
+		int lightningNum = 0;
 		switch (currentPhase) {
 			case 2:
-				num = 4;
+				lightningNum = 4;
 				break;
 			case 3:
-				num = 12;
+				lightningNum = 12;
 				break;
 		}
 
-		return num;
+		return lightningNum;
 	}
 
 	//Both

@@ -94,7 +94,7 @@ public class Move : MonoBehaviour {
         }
     }
 
-    public void moveInstantTarget(Vector3 target, float during, float speed) {
+    public void moveInstantTarget(Vector3 target, float duration, float speed) {
         instantMoveTarget = target;
         instantMoveSpeed = speed;
         isInstantMove = true;
@@ -103,7 +103,7 @@ public class Move : MonoBehaviour {
         if (IsInvoking(FUNC_CHANGE_TO_NORMAL_MOVE)) {
             CancelInvoke(FUNC_CHANGE_TO_NORMAL_MOVE);
         }
-        Invoke(FUNC_CHANGE_TO_NORMAL_MOVE, during);
+        Invoke(FUNC_CHANGE_TO_NORMAL_MOVE, duration);
     }
 
     /// <summary>

@@ -34,7 +34,7 @@ public class PatternGenerator : MonoBehaviour
     /// <summary>
     /// Groups waiting for their spawn turn, each keyed by the turn on which it becomes active.
     /// </summary>
-    private List<PatternElement> lastMonsterGroup = new List<PatternElement>();
+    private List<PatternElement> pendingGroups = new List<PatternElement>();
 
     private long genTurn = -1;
 
@@ -80,20 +80,20 @@ public class PatternGenerator : MonoBehaviour
     /// </summary>
     public void genShuriken(long turn)
     {
-        for (int i = 0; i < lastMonsterGroup.Count; i++)
+        for (int i = 0; i < pendingGroups.Count; i++)
         {
-            PatternElement ele = lastMonsterGroup[i];
+            PatternElement ele = pendingGroups[i];
             if (ele.onTurn.Equals(turn))
             {
-                lastMonsterGroup[i].monsterGroup.onSpawnEnd();
+                pendingGroups[i].monsterGroup.onSpawnEnd();
             }
         }
-        for (int i = lastMonsterGroup.Count - 1; i >= 0; i--)
+        for (int i = pendingGroups.Count - 1; i >= 0; i--)
         {
-            PatternElement ele = lastMonsterGroup[i];
+            PatternElement ele = pendingGroups[i];
             if (ele.onTurn.Equals(turn))
             {
-                lastMonsterGroup.RemoveAt(i);
+                pendingGroups.RemoveAt(i);
             }
         }
     }
@@ -105,40 +105,40 @@ public class PatternGenerator : MonoBehaviour
     private void randomGroupGenByProb(Vector3 position, long turn)
     {
         int groupKind = TanUtil.indexOfGacha(genKindProb);
-        int selectedPool = 0;
+        int poolIndex = 0;
         GameObject go;
         PatternElement ele;
 
         switch (groupKind)
         {
             case INDEX_EASY_PATTERN_GROUP:
-                selectedPool = UnityEngine.Random.Range(0, easyGroupPools.Length);
+                poolIndex = UnityEngine.Random.Range(0, easyGroupPools.Length);
                 // The group is read from go right after the pool call, so the pool must give an
                 // object. An empty pool leaves go null and GetComponent then fails.
-                easyGroupPools[selectedPool].TryGetNextObject(position, Quaternion.identity, out go);
+                easyGroupPools[poolIndex].TryGetNextObject(position, Quaternion.identity, out go);
 
                 ele.onTurn = turn;
                 ele.monsterGroup = go.GetComponent<MonsterGroup>();
-                lastMonsterGroup.Add(ele);
+                pendingGroups.Add(ele);
 
                 break;
         
             case INDEX_NORMAL_PATTERN_GROUP:
-                selectedPool = UnityEngine.Random.Range(0, normalGroupPools.Length);
-                normalGroupPools[selectedPool].TryGetNextObject(position, Quaternion.identity, out go);
+                poolIndex = UnityEngine.Random.Range(0, normalGroupPools.Length);
+                normalGroupPools[poolIndex].TryGetNextObject(position, Quaternion.identity, out go);
 
                 ele.onTurn = turn;
                 ele.monsterGroup = go.GetComponent<MonsterGroup>();
-                lastMonsterGroup.Add(ele);
+                pendingGroups.Add(ele);
                 break;
         
             case INDEX_HARD_PATTERN_GROUP:
-                selectedPool = UnityEngine.Random.Range(0, hardGroupPools.Length);
-                hardGroupPools[selectedPool].TryGetNextObject(position, Quaternion.identity, out go);
+                poolIndex = UnityEngine.Random.Range(0, hardGroupPools.Length);
+                hardGroupPools[poolIndex].TryGetNextObject(position, Quaternion.identity, out go);
 
                 ele.onTurn = turn;
                 ele.monsterGroup = go.GetComponent<MonsterGroup>();
-                lastMonsterGroup.Add(ele);
+                pendingGroups.Add(ele);
                 break;
         }
         

@@ -31,11 +31,11 @@ public class SquashAndStretch : MonoBehaviour {
 		switch (whichSide) {
 		case UP_DOWN_SIDE:
 			// An up/down hit swaps the squash axes, so 0.6 x 1.6 becomes 1.6 x 0.6.
-			Vector2 skewSquash = new Vector2 (squash.y, squash.x);
-			targetTrans.localScale = Vector2.Lerp (targetTrans.localScale, skewSquash, Time.deltaTime * animSpeed);
+			Vector2 swappedSquash = new Vector2 (squash.y, squash.x);
+			targetTrans.localScale = Vector2.Lerp (targetTrans.localScale, swappedSquash, Time.deltaTime * animSpeed);
 			// Lerp only approaches the target, so the 0.03 threshold is what ends the squash
 			// phase.
-			if (Vector2.Distance(targetTrans.localScale, skewSquash) < NEAR) {
+			if (Vector2.Distance(targetTrans.localScale, swappedSquash) < NEAR) {
 				animState = AnimState.STRETCH;
 			} 
 			break;

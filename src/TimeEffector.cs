@@ -83,8 +83,8 @@ public class TimeEffector : MonoBehaviour {
         while (true) {
             // timeSinceLevelLoad is scaled time, so the ramp does not advance while Time.timeScale
             // is 0.
-            float deltaTime = (Time.timeSinceLevelLoad - startTime);
-            float progress = deltaTime / slowDuration;
+            float elapsed = Time.timeSinceLevelLoad - startTime;
+            float progress = elapsed / slowDuration;
 
             timeScale = startTimeScale - (deltaSlowScale * progress);
 
@@ -106,8 +106,8 @@ public class TimeEffector : MonoBehaviour {
         onFastMotion.Invoke();
 
         while (true) {
-            float deltaTime = (Time.timeSinceLevelLoad - startTime);
-            float progress = deltaTime / fastDuration;
+            float elapsed = Time.timeSinceLevelLoad - startTime;
+            float progress = elapsed / fastDuration;
 
             timeScale = startTimeScale + (deltaFastScale * progress);
 

@@ -11,7 +11,7 @@ public class lobbyEventHandler : MonoBehaviour
 	/// Guards both scene loads so a second tap during the one-second fade cannot queue another
 	/// load; it is never reset, so only one load per lobby instance.
 	/// </summary>
-	bool preventCheetahStartOnce = true;
+	bool canStartScene = true;
 
 	void Start()
 	{
@@ -66,9 +66,9 @@ public class lobbyEventHandler : MonoBehaviour
 
 	public void goInGameScene()
 	{
-		if (preventCheetahStartOnce)
+		if (canStartScene)
 		{
-			preventCheetahStartOnce = false;
+			canStartScene = false;
 			if (sceneAnim != null)
 				sceneAnim.fadeOutScene();
 			// The delay gives the fade-out time to play before loading starts.
@@ -130,9 +130,9 @@ public class lobbyEventHandler : MonoBehaviour
 	/// </summary>
 	public void goBossModeScene()
 	{
-		if (preventCheetahStartOnce)
+		if (canStartScene)
 		{
-			preventCheetahStartOnce = false;
+			canStartScene = false;
 			if (sceneAnim != null)
 				sceneAnim.fadeOutScene();
 			Invoke("startLoadBossModeCoroutine", 1.0f);
