@@ -48,8 +48,7 @@ public class Beast : Monster {
 	}
 	
 	protected override void headToPlayerDirection(){
-		Vector2 playerPos = playerTrans.position;
-		TanUtil.headTo2D(spriteTrans,playerPos);
+		TanUtil.headTo2D(spriteTrans,playerTrans.position);
 	}
 	
 	private IEnumerator headTo(){
@@ -177,9 +176,9 @@ public class Beast : Monster {
 
 		hitDisplayer.reportKill();
 		// Raised sorting order draws the corpse above other sprites.
-		sprite.sortingOrder = 7;
+		sprite.sortingOrder = VALUE_ORDER_IN_LAYER_DEAD;
 		gameObject.layer = defaultLayer;
-		Invoker.InvokeDelayed(new Invokable(returnToPool),returnToPoolSec);
+		Invoker.InvokeDelayed(returnToPool,returnToPoolSec);
 		move.isTrackingTargetMove=false;
 		playDeadAnim();
 	}

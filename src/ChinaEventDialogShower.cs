@@ -8,7 +8,7 @@ public class ChinaEventDialogShower : MonoBehaviour {
 
 	void Awake(){
 		// Any stored value other than 0 counts as unlocked.
-		bool isUnlocked = PrefManager.instance.getIntValue("sword"+INDEX_SWORD_ZHANG_FEI).Equals(0)?false:true;
+		bool isUnlocked = !PrefManager.instance.getIntValue("sword"+INDEX_SWORD_ZHANG_FEI).Equals(0);
 		if(!isUnlocked){
 			dialog.show();
 		}

@@ -25,7 +25,6 @@ public abstract class EnemyBase : MonoBehaviour, IDamagable,IResetable,ITickable
 	
 	protected virtual void Awake(){
 		timeTicker = GetComponent<TimeTicker>();
-		int currStage = PrefManager.instance.getIntValue("currStage");
 		// Needs an object named "Player" in the scene when Awake runs.
 		playerTrans = GameObject.Find("Player").transform;
 		thisTrans = transform;

@@ -30,8 +30,8 @@ public class FootPrintMaker : MonoBehaviour
             return;
         }
 
-        GameObject temp;
+        GameObject footPrint;
 
-        footPool.TryGetNextObject(new Vector3(targetTrans.position.x, targetTrans.position.y, targetTrans.position.z), targetTrans.localRotation, out temp);
+        footPool.TryGetNextObject(targetTrans.position, targetTrans.localRotation, out footPrint);
     }
 }

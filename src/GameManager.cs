@@ -71,7 +71,7 @@ public class GameManager : MonoBehaviour {
             C_AD.instance.ShowBanner();
 
             //DIRTY CODE
-            GameMode mode = (GameMode)((PrefManager.instance.getIntValue("mode").Equals((int)GameMode.NORMAL)) ? 1 : 0);
+            GameMode mode = PrefManager.instance.getIntValue("mode").Equals((int)GameMode.NORMAL) ? GameMode.STAGE : GameMode.NORMAL;
             if (mode.Equals(GameMode.STAGE)) {
                 stageDescripter.playAnim();
             }
@@ -82,14 +82,14 @@ public class GameManager : MonoBehaviour {
         C_AD.instance.ShowBanner();
 
         //DIRTY CODE
-        GameMode mode = (GameMode)((PrefManager.instance.getIntValue("mode").Equals((int)GameMode.NORMAL)) ? 1 : 0);
+        GameMode mode = PrefManager.instance.getIntValue("mode").Equals((int)GameMode.NORMAL) ? GameMode.STAGE : GameMode.NORMAL;
         if (mode.Equals(GameMode.STAGE)) {
             stageDescripter.playAnim();
         }
     }
 
-    private void ifDidNotDoVisualGuideThenDontStartGame() {
-        bool didVisual = (ObscuredPrefs.GetInt("didVisualGuide").Equals(1)) ? true : false;
+    private void ifDidNotDoVisualGuideThenStartGame() {
+        bool didVisual = ObscuredPrefs.GetInt("didVisualGuide").Equals(1);
 
         if (!didVisual) {
             dummyEnemy.SetActive(false);

@@ -9,7 +9,7 @@ public class HiddenItemManager : MonoBehaviour {
 
     void Awake() {
         // Read only once, so a pref written later in this scene does not change this flag.
-        isHiddenGet = (PrefManager.instance.getIntValue("isHiddenGet").Equals(1)) ? true : false;
+        isHiddenGet = PrefManager.instance.getIntValue("isHiddenGet").Equals(1);
     }
 
     public void clickHiddenObject() {

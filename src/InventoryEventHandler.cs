@@ -23,12 +23,12 @@ public class InventoryEventHandler : MonoBehaviour {
 	
 	private void Start(){
 
-		bool isTutorial = PrefManager.instance.getIntValue ("didInventoryTutorial").Equals (1) ? true : false;
-		bool isFromInGameScene = PrefManager.instance.getIntValue ("isFromInGameScene").Equals (1) ? true : false;
+		bool didTutorial = PrefManager.instance.getIntValue ("didInventoryTutorial").Equals (1);
+		bool isFromInGameScene = PrefManager.instance.getIntValue ("isFromInGameScene").Equals (1);
 
 		// The tutorial shows only once and never on a return from the game, which opens the shop
 		// instead.
-		if (!isTutorial && !isFromInGameScene) {
+		if (!didTutorial && !isFromInGameScene) {
 			tutorialWindow.SetActive(true);
 			PrefManager.instance.setIntValue("didInventoryTutorial", 1);
 		}

@@ -63,8 +63,8 @@ public class Monster : MonoBehaviour, IDamagable, IBoundaryTouchable
         defaultLayer = LayerMask.NameToLayer("Default");
         knockbackEvent = new EventDelegate(this, "onKnockbackEnd");
         mapBoundary = new Rect();
-        mapBoundary.width = 26.0f;
-        mapBoundary.height = 36.0f;
+        mapBoundary.width = GlobalConstants.WORLD_BOUNDARY_WIDTH;
+        mapBoundary.height = GlobalConstants.WORLD_BOUNDARY_HEIGHT;
         mapBoundary.center = Vector2.zero;
 
         resetRef();
@@ -330,8 +330,7 @@ public class Monster : MonoBehaviour, IDamagable, IBoundaryTouchable
 
     protected virtual void headToPlayerDirection()
     {
-        Vector2 playerPos = playerTrans.position;
-        TanUtil.headTo2D(thisTrans, playerPos);
+        TanUtil.headTo2D(thisTrans, playerTrans.position);
     }
 
     /// <summary>

@@ -21,7 +21,7 @@ public class Orderer : MonoBehaviour
 		sortByDistance ();
 		for(int i = 0; i<enemyOrderList.Count; i++)
 		{
-			enemyOrderList[i].sprite.sortingOrder = (int)i;
+			enemyOrderList[i].sprite.sortingOrder = i;
 		}
 	}
 		

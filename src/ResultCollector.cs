@@ -36,21 +36,18 @@ public class ResultCollector : MonoBehaviour
 
 	private void applyScore(string scoreID, long score)
 	{
-		int pivot = indexOf (scoreID);
+		int scoreIndex = indexOf (scoreID);
 		// An unknown id only logs a message and changes nothing.
-		if (pivot.Equals (-1)) 
+		if (scoreIndex.Equals (GlobalConstants.INT_NULL)) 
 		{
 			Debug.Log ("out of index in score");
 			return;
 		}
-		scores [pivot].score += score;
-		syncLabel (scores [pivot].syncLabel, scores [pivot].score, pivot);
+		scores [scoreIndex].score += score;
+		syncLabel (scores [scoreIndex].syncLabel, scores [scoreIndex].score, scoreIndex);
 	}
 
-	/// <summary>
-	/// scoreID here is the array index, not the string id.
-	/// </summary>
-	public virtual void syncLabel(UILabel[] labels, long currentScore, int scoreID)
+	public virtual void syncLabel(UILabel[] labels, long currentScore, int scoreIndex)
 	{
 		for (int i = 0;i<labels.Length;i++) 
 		{
@@ -67,13 +64,13 @@ public class ResultCollector : MonoBehaviour
 				return i;
 			}
 		}
-		return -1;
+		return GlobalConstants.INT_NULL;
 	}
 
 	public long getScore(string scoreID)
 	{
 		// Returns -1 for an unknown id, which can't be told apart from a real score of -1.
-		if (indexOf (scoreID).Equals (-1))
+		if (indexOf (scoreID).Equals (GlobalConstants.INT_NULL))
 		{
 			Debug.Log ("out of index in score");
 			return -1;

@@ -171,54 +171,54 @@ public class SamuraiStatus : MonoBehaviour, ITickable {
 	/// </summary>
 	bool isSkillSwordFuc () {
 
-		bool defVal = false;
+		bool isSkill = false;
 
 		switch (PrefManager.instance.getIntValue ("currentSword")) {
-		case 12:
-			defVal = true;
+		case INDEX_SWORD_FALME:
+			isSkill = true;
 			break;
-		case 13:
-			defVal = true;
+		case INDEX_SWORD_AQUA:
+			isSkill = true;
 			break;
-		case 14:
-			defVal = true;
+		case INDEX_SWORD_LIGHT:
+			isSkill = true;
 			break;
-		case 15:
-			defVal = true;
+		case INDEX_SWORD_DARK:
+			isSkill = true;
 			break;
-		case 16:
-			defVal = true;
+		case INDEX_SWORD_PINK:
+			isSkill = true;
 			break;
-		case 17:
-			defVal = true;
+		case INDEX_SWORD_SHURIKEN:
+			isSkill = true;
 			break;
-		case 18:
-			defVal = true;
+		case INDEX_SWORD_GHOST:
+			isSkill = true;
 			break;
-		case 19:
-			defVal = true;
+		case INDEX_SWORD_WIND:
+			isSkill = true;
 			break;
-		case 23:
-			defVal = true;
+		case INDEX_SWORD_SUNWUKONG:
+			isSkill = true;
 			break;
-		case 22:
-			defVal = true;
+		case INDEX_SWORD_IZANAMI:
+			isSkill = true;
 			break;
-		case 24:
-			defVal = true;
+		case INDEX_SWORD_SAIN:
+			isSkill = true;
 			break;
-		case 25:
-			defVal = true;
+		case INDEX_SWORD_YINGYANG:
+			isSkill = true;
 			break;
-		case 27:
-			defVal = true;
+		case INDEX_SWORD_HANZO:
+			isSkill = true;
 			break;
-		case 28:
-			defVal = true;
+		case INDEX_SWORD_LIGHTNING:
+			isSkill = true;
 			break;
 		}
 
-		return defVal;
+		return isSkill;
 	}
 
 	/// <summary>

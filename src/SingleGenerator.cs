@@ -39,12 +39,12 @@ public class SingleGenerator : MonoBehaviour
     private void left()
     {
         float destinationX = -15f;
-        float destinationY = Random.Range(-18f,18f);
+        float destinationY = Random.Range(-VALUE_BOUND_Y,VALUE_BOUND_Y);
         // Rerolls until the spawn is at least 3 units from the player. With no position on the
         // edge far enough away, this loop never ends.
         while (Vector2.Distance(playerTrans.position, new Vector2(destinationX, destinationY)) < 3f)
         {
-            destinationY = Random.Range(-18f,18f);
+            destinationY = Random.Range(-VALUE_BOUND_Y,VALUE_BOUND_Y);
         }
         GameObject monsterObject;
         // Only the first pool is used; if it is exhausted, the spawn is skipped and monsterObject

@@ -145,7 +145,7 @@ public class StageManager : MonoBehaviour {
     public List<int> getBossesIndex(int stage)
     {
 
-        int bossIndex = getBossIndexOfCurrentStage(stage);
+        int bossIndex = getBossIndexOfStage(stage);
 
         if (bossIndex.Equals(PrefManager.NULL))
         {
@@ -171,7 +171,7 @@ public class StageManager : MonoBehaviour {
 
         if ((stage % 5).Equals(0))
         {
-            return ((int)(stage / 5)) - 1;
+            return stage / 5 - 1;
         }
 
         else
@@ -183,7 +183,7 @@ public class StageManager : MonoBehaviour {
     /// <summary>
     /// Like the version without a parameter, for the given stage.
     /// </summary>
-    private int getBossIndexOfCurrentStage(int stage)
+    private int getBossIndexOfStage(int stage)
     {
 
         if (stage >= 500)
@@ -193,7 +193,7 @@ public class StageManager : MonoBehaviour {
 
         if ((stage % 5).Equals(0))
         {
-            return ((int)(stage / 5)) - 1;
+            return stage / 5 - 1;
         }
 
         else
@@ -210,8 +210,8 @@ public class StageManager : MonoBehaviour {
         return LevelManager.initEnemyNumber + currentStage / 5;
     }
 
-    public int getEnemyNumber(int _currentStage)
+    public int getEnemyNumber(int stage)
     {
-        return LevelManager.initEnemyNumber + _currentStage / 5;
+        return LevelManager.initEnemyNumber + stage / 5;
     }
 }

@@ -65,7 +65,7 @@ public class TanMath
         int[] result = new int[numberOfNumber];
         int randomValue;
         int cursor = 0;
-        bool flag = false;
+        bool isDuplicate = false;
 
         // When the range holds exactly numberOfNumber values, they are all taken in order. For
         // example, min 3, max 6, count 3 gives {3,4,5} with no random draws.
@@ -84,9 +84,9 @@ public class TanMath
 
             // Only the filled prefix is searched, so the zeros in unfilled slots do not count as
             // taken.
-            flag = Array.IndexOf(result, randomValue, 0, cursor) >= 0 ? true : false;
+            isDuplicate = Array.IndexOf(result, randomValue, 0, cursor) >= 0;
 
-            if (!flag)
+            if (!isDuplicate)
             {
                 result[cursor] = randomValue;
                 cursor++;
@@ -97,7 +97,7 @@ public class TanMath
                 }           
             }
 
-            flag = false;
+            isDuplicate = false;
         }  
     }
 

@@ -9,8 +9,7 @@ public class UpgradeManager : MonoBehaviour {
 		float min = 9f;
 		float max = 15f;
 		float maxLevel = 36;
-		float defValue = min + (max - min) / maxLevel * (level - 1);
-		return defValue;
+		return min + (max - min) / maxLevel * (level - 1);
 	}
 
 	public static int getHealth (int level) {
@@ -30,9 +29,8 @@ public class UpgradeManager : MonoBehaviour {
 		if (nextLevel > maxLevel) {
 			return -1;
 		}
-		float pow = 1.2f;
-		int defVal = (int)(dragRangeFirstPrice * Mathf.Pow (pow, nextLevel - 2));
-		return defVal;
+		float growthRate = 1.2f;
+		return (int)(dragRangeFirstPrice * Mathf.Pow (growthRate, nextLevel - 2));
 	}
 
 	public static int getHealthPrice (int nextLevel, int maxLevel, int healthFirstPrice) {
@@ -40,17 +38,15 @@ public class UpgradeManager : MonoBehaviour {
 			return -1;
 		}
 		// The price grows 8% per level; nextLevel 2 costs the first price.
-		float pow = 1.08f;
-		int defVal = (int)(healthFirstPrice * Mathf.Pow (pow, nextLevel - 2));
-		return defVal;
+		float growthRate = 1.08f;
+		return (int)(healthFirstPrice * Mathf.Pow (growthRate, nextLevel - 2));
 	}
 
 	public static int getAttackPrice (int nextLevel, int maxLevel, int attackFirstPrice) {
 		if (nextLevel > maxLevel) {
 			return -1;
 		}
-		float pow = 1.08f;
-		int defVal = (int)(attackFirstPrice * Mathf.Pow (pow, nextLevel - 2));
-		return defVal;
+		float growthRate = 1.08f;
+		return (int)(attackFirstPrice * Mathf.Pow (growthRate, nextLevel - 2));
 	}
 }

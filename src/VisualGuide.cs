@@ -21,7 +21,7 @@ public class VisualGuide : MonoBehaviour
             ObscuredPrefs.SetInt(prefName, 0);
         }
 
-        isTimingToShow = ObscuredPrefs.GetInt(prefName).Equals(sequence) ? true : false;
+        isTimingToShow = ObscuredPrefs.GetInt(prefName).Equals(sequence);
 
         if (showOnAwake)
         {
@@ -57,7 +57,7 @@ public class VisualGuide : MonoBehaviour
 
     public void show()
     {
-        isTimingToShow = ObscuredPrefs.GetInt(prefName).Equals(sequence) ? true : false;
+        isTimingToShow = ObscuredPrefs.GetInt(prefName).Equals(sequence);
 
         if (isTimingToShow)
         {
@@ -75,7 +75,7 @@ public class VisualGuide : MonoBehaviour
     /// </summary>
     public void doneGuide()
     {
-        isTimingToShow = ObscuredPrefs.GetInt(prefName).Equals(sequence) ? true : false;
+        isTimingToShow = ObscuredPrefs.GetInt(prefName).Equals(sequence);
 
         if (isTimingToShow)
         {
